@@ -32,18 +32,27 @@ namespace Grasshopper.Kernel
 
     public class GH_Param
     {
-        public string TypeName, Name;
+        public string Name;
 
-        public bool Optional, Expired;
+        public bool Optional;
 
         public GH_Structure<IGH_Goo> Data = new GH_Structure<IGH_Goo>();
+
+        public void SetData(IEnumerable<object> items)
+        {
+            Data = new GH_Structure<IGH_Goo>();
+            foreach (var item in items)
+            {
+                Data.Append(new GH_ObjectWrapper(item), 0);
+            }
+        }
     }
 
     public class GH_OutputParamManager : List<GH_Param>
     {
         public void AddGenericParameter(string name, string nickname, string description, GH_ParamAccess access)
         {
-            Add(new GH_Param { TypeName = "Generic", Name = name });
+            Add(new GH_Param { Name = name });
         }
     }
 
@@ -51,8 +60,8 @@ namespace Grasshopper.Kernel
     {
         public void AddBooleanParameter(string name, string nickname, string description, GH_ParamAccess access, bool @default)
         {
-            Add(new GH_Param { TypeName = "Boolean", Name = name });
-            this.Last().Data.Append(new GH_ObjectWrapper(@default), 0);
+            Add(new GH_Param { Name = name });
+            this.Last().SetData(new object[] { @default });
         }
     }
 
@@ -65,11 +74,6 @@ namespace Grasshopper.Kernel
         bool SetDataTree(int index, GH_Structure<IGH_Goo> tree);
     }
 
-    /// <summary>
-    /// Registers its params when created; the host sets its inputs' Data, expires and solves it, and
-    /// reads its outputs and Messages. Expired on an output tells whether the last expiry reached
-    /// what is downstream.
-    /// </summary>
     public abstract class GH_Component : IGH_DataAccess
     {
         protected GH_Component(string name, string nickname, string description, string category, string subCategory)
@@ -101,6 +105,8 @@ namespace Grasshopper.Kernel
 
         public List<string> Messages { get; } = new List<string>();
 
+        public bool DownstreamExpired { get; private set; }
+
         protected abstract void RegisterInputParams(GH_InputParamManager pManager);
 
         protected abstract void RegisterOutputParams(GH_OutputParamManager pManager);
@@ -111,11 +117,11 @@ namespace Grasshopper.Kernel
 
         public void ExpireSolution()
         {
-            Outputs.ForEach(param => param.Expired = false);
+            DownstreamExpired = false;
             ExpireDownStreamObjects();
         }
 
-        protected virtual void ExpireDownStreamObjects() => Outputs.ForEach(param => param.Expired = true);
+        protected virtual void ExpireDownStreamObjects() => DownstreamExpired = true;
 
         public void Solve()
         {
@@ -171,24 +177,19 @@ namespace Grasshopper.Kernel.Data
     using System.Collections.Generic;
     using System.Linq;
 
-    /// <summary>
-    /// Lists of items under branch paths, written {0}.
-    /// </summary>
-    public class GH_Structure<T> where T : IGH_Goo
+    public class GH_Structure<T> : SortedDictionary<int, List<T>> where T : IGH_Goo
     {
-        private readonly SortedDictionary<int, List<T>> branches = new SortedDictionary<int, List<T>>();
-
-        public IEnumerable<T> AllData => branches.Values.SelectMany(branch => branch);
+        public IEnumerable<T> AllData => Values.SelectMany(branch => branch);
 
         public void Append(T data, int path)
         {
-            if (!branches.ContainsKey(path))
+            if (!ContainsKey(path))
             {
-                branches[path] = new List<T>();
+                this[path] = new List<T>();
             }
-            branches[path].Add(data);
+            this[path].Add(data);
         }
 
-        public override string ToString() => string.Join(" ", branches.Select(branch => $"{{{branch.Key}}} {string.Join(", ", branch.Value)}"));
+        public override string ToString() => string.Join(" ", this.Select(branch => $"{{{branch.Key}}} {string.Join(", ", branch.Value)}"));
     }
 }

@@ -1,0 +1,47 @@
+namespace Freeze.Example
+{
+    using Grasshopper.Kernel;
+    using System;
+    using System.Linq;
+    using System.Reflection;
+
+    /// <summary>
+    /// Does the host's part: loads the plug-in file given, lists it, then runs a component for each
+    /// line of standard input.
+    /// </summary>
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            var types = Assembly.LoadFrom(args[0]).GetExportedTypes();
+            var info = (GH_AssemblyInfo)Activator.CreateInstance(types.Single(typeof(GH_AssemblyInfo).IsAssignableFrom));
+            Console.WriteLine($"{info.Name} {info.Id}");
+            var components = types.Where(typeof(GH_Component).IsAssignableFrom).Select(type => (GH_Component)Activator.CreateInstance(type)).ToList();
+            foreach (var component in components)
+            {
+                Console.WriteLine($"{component.Category} > {component.SubCategory} > {component.Name}: {component.Exposure}, icon {component.Icon_24x24.Size}");
+                Console.WriteLine($"  in: {string.Join(", ", component.Inputs.Select(param => param.Name))}; out: {string.Join(", ", component.Outputs.Select(param => param.Name))}");
+            }
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                var fields = line.Split(';');
+                var component = components.FirstOrDefault(candidate => candidate.Name == fields[0].Trim());
+                if (component == null)
+                {
+                    Console.WriteLine($"No component named {fields[0].Trim()}");
+                    continue;
+                }
+                foreach (var param in component.Inputs)
+                {
+                    var items = (fields.ElementAtOrDefault(component.Inputs.IndexOf(param) + 1) ?? "").Split(',').Select(item => item.Trim()).Where(item => item != "");
+                    param.SetData(items.Select(item => bool.TryParse(item, out var flag) ? flag : (object)item));
+                }
+                component.ExpireSolution();
+                component.Solve();
+                Console.WriteLine($"{component.Name}: [{component.Outputs[0].Data}], downstream expired: {component.DownstreamExpired}");
+                component.Messages.ForEach(message => Console.WriteLine("  " + message));
+            }
+        }
+    }
+}
