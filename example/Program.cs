@@ -26,16 +26,17 @@ namespace Freeze.Example
             while ((line = Console.ReadLine()) != null)
             {
                 var fields = line.Split(';');
-                var component = components.FirstOrDefault(candidate => candidate.Name == fields[0].Trim());
+                var name = fields[0].Trim();
+                var component = components.FirstOrDefault(candidate => candidate.Name == name);
                 if (component == null)
                 {
-                    Console.WriteLine($"No component named {fields[0].Trim()}");
+                    Console.WriteLine($"No component named {name}");
                     continue;
                 }
-                foreach (var param in component.Inputs)
+                for (int i = 0; i < component.Inputs.Count; i++)
                 {
-                    var items = (fields.ElementAtOrDefault(component.Inputs.IndexOf(param) + 1) ?? "").Split(',').Select(item => item.Trim()).Where(item => item != "");
-                    param.SetData(items.Select(item => bool.TryParse(item, out var flag) ? flag : (object)item));
+                    var items = (fields.ElementAtOrDefault(i + 1) ?? "").Split(',').Select(item => item.Trim()).Where(item => item != "");
+                    component.Inputs[i].SetData(items.Select(item => bool.TryParse(item, out var flag) ? flag : (object)item));
                 }
                 component.ExpireSolution();
                 component.Solve();
