@@ -63,9 +63,10 @@ namespace Freeze
             {
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Any are Freezed");
             }
-            // The frozen state is stored for ExpireDownStreamObjects, which Grasshopper calls
+            // The frozen state is stored for ExpireDownStreamObjects, which Grasshopper also calls
             // outside SolveInstance.
             gboFreeze = flag;
+            ExpireDownStreamObjects();
             DA.SetDataTree(0, gooDataOld);
         }
 

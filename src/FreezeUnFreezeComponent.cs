@@ -67,6 +67,7 @@ namespace Freeze
                 gboFreeze = true;
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Any are Freezed");
             }
+            ExpireDownStreamObjects();
             DA.SetDataTree(0, gooDataOld);
         }
 

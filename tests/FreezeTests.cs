@@ -30,10 +30,10 @@ namespace Freeze.Tests
         public void FreezeHoldsTheLastTreeReceivedWhileOff()
         {
             Assert.EndsWith(
-                "Freeze: [{0} a, b], downstream expired: False\n" +
+                "Freeze: [{0} a, b], downstream expired: True\n" +
                 "Freeze: [{0} a, b], downstream expired: True\n  Warning: Any are Freezed\n" +
                 "Freeze: [{0} a, b], downstream expired: False\n  Warning: Any are Freezed\n" +
-                "Freeze: [{0} e], downstream expired: False\n",
+                "Freeze: [{0} e], downstream expired: True\n",
                 Host("Freeze; ; a, b", "Freeze; true; c", "Freeze; true; d", "Freeze; false; e"));
         }
 
@@ -41,10 +41,10 @@ namespace Freeze.Tests
         public void FreezeUnFreezePassesOnlyWhileFreezeIsOffAndUnFreezeOn()
         {
             Assert.EndsWith(
-                "Freeze UnFreeze: [{0} a], downstream expired: False\n" +
+                "Freeze UnFreeze: [{0} a], downstream expired: True\n" +
                 "Freeze UnFreeze: [{0} a], downstream expired: True\n  Warning: Any are Freezed\n" +
                 "Freeze UnFreeze: [{0} a], downstream expired: False\n  Warning: Any are Freezed\n" +
-                "Freeze UnFreeze: [{0} d], downstream expired: False\n",
+                "Freeze UnFreeze: [{0} d], downstream expired: True\n",
                 Host("Freeze UnFreeze; false; true; a", "Freeze UnFreeze; false; false; b", "Freeze UnFreeze; true; true; c", "Freeze UnFreeze; ; ; d"));
         }
 
