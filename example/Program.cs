@@ -20,7 +20,6 @@ namespace Freeze.Example
             foreach (var component in components)
             {
                 Console.WriteLine($"{component.Category} > {component.SubCategory} > {component.Name}: {component.Exposure}, icon {component.Icon_24x24.Size}");
-                Console.WriteLine($"  in: {string.Join(", ", component.Inputs.Select(param => param.Name))}; out: {string.Join(", ", component.Outputs.Select(param => param.Name))}");
             }
             string line;
             while ((line = Console.ReadLine()) != null)
