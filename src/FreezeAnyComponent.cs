@@ -45,15 +45,15 @@ namespace Freeze
 
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            bool flag = false;
+            bool freeze = false;
             // With no Any data the component returns before outputs are set, so nothing passes
             // even when a value was held.
             if (!DA.GetDataTree(1, out gooData))
             {
                 return;
             }
-            DA.GetData(0, ref flag);
-            if (!flag)
+            DA.GetData(0, ref freeze);
+            if (!freeze)
             {
                 // While not frozen the held value follows each new input; once frozen it stays at
                 // the last unfrozen tree.
@@ -65,7 +65,7 @@ namespace Freeze
             }
             // The frozen state is stored for ExpireDownStreamObjects, which Grasshopper also calls
             // outside SolveInstance.
-            gboFreeze = flag;
+            gboFreeze = freeze;
             ExpireDownStreamObjects();
             DA.SetDataTree(0, gooDataOld);
         }

@@ -46,8 +46,8 @@ namespace Freeze
 
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            bool flag = false;
-            bool flag2 = true;
+            bool freeze = false;
+            bool unFreeze = true;
             if (!DA.GetDataTree(2, out gooData))
             {
                 return;
@@ -55,7 +55,7 @@ namespace Freeze
             // Non-short-circuit | and & make both GetData calls always run, so both flags are read
             // every solve. An unset input counts as its passing state: Freeze off, UnFreeze on.
             // Example: Freeze false with UnFreeze false still freezes.
-            if ((!DA.GetData(0, ref flag) | !flag) & (!DA.GetData(1, ref flag2) | flag2))
+            if ((!DA.GetData(0, ref freeze) | !freeze) & (!DA.GetData(1, ref unFreeze) | unFreeze))
             {
                 gboFreeze = false;
                 // The held tree updates only on the passing branch; every other combination keeps
